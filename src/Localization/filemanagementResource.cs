@@ -1,0 +1,5 @@
+namespace gardenor.lims.filemanagement.Localization;
+
+public class filemanagementResource
+{
+}
