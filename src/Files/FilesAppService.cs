@@ -58,8 +58,10 @@ public class FilesAppService : IFilesAppService, ITransientDependency
     {
         var id = Guid.NewGuid();
         var path = Path.Combine(Folder, id.ToString());
-        await using var file = File.Create(path);
-        await streamContent.GetStream().CopyToAsync(file);
+        await using (var file = File.Create(path))
+        {
+            await streamContent.GetStream().CopyToAsync(file);
+        }
         await SaveAsync(id, new CreateUpdateFilesDto { FileName = streamContent.FileName, ContentType = streamContent.ContentType, FilePath = path });
         return new FileUploadDto { Id = id, FileName = streamContent.FileName };
     }
