@@ -44,10 +44,9 @@ public class FilesController : filemanagementController, IFilesAppService
         // Item1 is the file record, and its ContentType labels the response; Item2 holds the
         // file's bytes.
         var file = await FilesAppService.DownloadFile(id).ConfigureAwait(false);
-        string fileType = file.Item1.ContentType;
         HttpContext.Response.ContentType = file.Item1.ContentType;
         // The bytes are sent as the response body rather than serialized as JSON.
-        return File(file.Item2,fileType);
+        return File(file.Item2,file.Item1.ContentType);
     }
 
     /// <summary>
